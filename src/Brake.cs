@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class Brake : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // An unset key reads 0, so only an exact 1 turns the button on.
+        if (PlayerPrefs.GetInt("AutoRace") == 1){
+            GetComponent<Button>().interactable = true;
+            GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            GetComponent<RCC_UIController>().enabled = true;
+        }
+        else{
+            GetComponent<Button>().interactable = false;
+            // Transparent, not deactivated, so Update keeps polling.
+            GetComponent<Image>().color = new Color(0, 0, 0, 0);
+            GetComponent<RCC_UIController>().enabled = false;
+        }
+    }
+}
