@@ -42,6 +42,8 @@ public static class Scenes
             General general = Make("General").AddComponent<General>();
             general.quitPanel = Make("QuitPanel");
             general.quitPanel.SetActive(false);
+            general.optionsPanel = Make("OptionsPanel");
+            general.optionsPanel.SetActive(false);
             general.mainMenuLabel = Label("MainMenuLabel", "MAIN MENU");
             general.levelcompleteLabel = Label("LevelCompleteLabel", "");
             LevelManager level = Make("LevelManager").AddComponent<LevelManager>();

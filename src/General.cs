@@ -12,6 +12,7 @@ public GameObject adContainerGameplay;
 public GameObject adContainerPause;
 public GameObject adContainerPanel;
 public GameObject quitPanel;
+public GameObject optionsPanel;
 public static bool gameOver;
 public static bool levelComplete;
 public Text mainMenuLabel;
@@ -103,11 +104,14 @@ void Update ()
 public void PauseGame()
 	{
 	ISPaused = true;
+	Time.timeScale = 0;
 	LanteVexADS.PauseGameAD();
 	}
 
 public void RestartGame()
 	{
+	LoadingScript.leveltoload = 13;
+	Application.LoadLevel(12);
 	}
 
 /// <summary>
@@ -123,6 +127,7 @@ public void MainMenu()
 public void Resume()
 	{
 	ISPaused = false;
+	Time.timeScale = 1;
 	}
 
 public void QuitGameYes()
@@ -138,9 +143,11 @@ public void QuitGameNo()
 
 public void OptionsButton()
 	{
+	optionsPanel.SetActive(true);
 	}
 
 public void OptionsBackButton()
 	{
+	optionsPanel.SetActive(false);
 	}
 }

@@ -7,11 +7,11 @@ using Xunit;
 
 /// <summary>
 /// Each test starts as a fresh run of the game: every static field back to its first value, no
-/// saved values and an empty log.
+/// saved values, an empty log and the example's main menu open, not yet started.
 /// </summary>
 public abstract class GameTest
 {
-    static readonly (FieldInfo field, object value)[] statics = typeof(General).Assembly.GetTypes()
+    static readonly (FieldInfo field, object value)[] statics = typeof(General).Assembly.GetTypes().Concat(typeof(Host).Assembly.GetTypes())
         .Where(t => !t.ContainsGenericParameters)
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         .Where(f => !f.IsInitOnly && !f.IsLiteral)
@@ -23,10 +23,15 @@ public abstract class GameTest
         foreach (var (field, value) in statics) field.SetValue(null, value);
         PlayerPrefs.DeleteAll();
         Engine.log.Clear();
+        Scenes.Register();
+        Engine.Load(0);
     }
 
-    protected static void Wait(float seconds)
+    /// <summary>Runs example commands, as a user types them.</summary>
+    protected static void Run(params string[] commands)
     {
-        for (float t = 0; t < seconds; t += 0.1f) Engine.Frame(0.1f);
+        foreach (string command in commands) Host.Run(command);
     }
+
+    protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 }

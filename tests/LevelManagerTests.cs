@@ -24,13 +24,13 @@ public class LevelManagerTests : GameTest
     public void DistanceLevelShowsItsTargetThenCompletesAtFiveKm()
     {
         Play(1);
-        Wait(1);
+        Run("wait 1");
         Assert.Equal("TARGET : Run for 5.00 KMs", countdown.text);
         Assert.True(countdown.enabled);
         Assert.False(target.enabled);
         Assert.Contains("Analytics.CustomEvent \"Level 1\" LevelStart=1", Engine.log);
         player.distance = 5;
-        Wait(3);
+        Run("wait 3");
         Assert.True(target.enabled);
         Assert.False(countdown.enabled);
         Assert.True(General.levelComplete);
