@@ -271,7 +271,7 @@ namespace UnityEngine
     /// <summary>Saved values, kept in memory; a key read as the other type, or missing, reads 0.</summary>
     public static class PlayerPrefs
     {
-        static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>();
+        static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>(StringComparer.Ordinal);
         public static IReadOnlyDictionary<string, object> All => values;
         public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static float GetFloat(string key) => values.TryGetValue(key, out object v) && v is float f ? f : 0;

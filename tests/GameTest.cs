@@ -34,4 +34,6 @@ public abstract class GameTest
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    protected static int Count(string logged) => Engine.log.Count(line => line == logged);
 }
