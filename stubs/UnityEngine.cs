@@ -103,11 +103,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Engine.doomed.Add(o);
 
-        internal virtual void Kill()
-        {
-            destroyed = true;
-            if (this is Component c) c.gameObject.components.Remove(c);
-        }
+        internal virtual void Kill() => destroyed = true;
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
@@ -128,7 +124,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component, new()
