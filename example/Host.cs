@@ -54,7 +54,8 @@ public static class Host
                 Tap(w[1], w[2]);
                 break;
             case "wait":
-                for (float t = 0; t < Number(w[1]) && !Engine.quit; t += FrameLength) Engine.Frame(FrameLength);
+                float seconds = Number(w[1]);
+                for (float t = 0; t < seconds && !Engine.quit; t += FrameLength) Engine.Frame(FrameLength);
                 break;
             case "show" when w.Length > 1:
                 ShowObject(w[1]);
