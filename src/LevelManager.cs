@@ -59,12 +59,15 @@ void Update()
 		// This copy happens before the switch sets targetLabel.text, so targetLabel2 shows the
 		// text from the previous frame.
 		targetLabel2.text = targetLabel.text;	
+	if(handler)
+		{
 		targetcloseCalls = handler.nearMisses;
 		targetspeed = handler.speed;
 		// This value is compared directly with the KM figures in the targets, so distance is read
 		// as kilometres.
 		targetDistance = (handler.distance) ;
 		targetpoints = handler.score;
+		}
 
 	// Level numbers are grouped as 1-10 distance, 11-20 top speed, 21-30 score and 31-40 close
 	// calls. A number with no case sets no target and never completes. Once a goal is met, the

@@ -20,6 +20,21 @@ public class LevelManagerTests : GameTest
         Assert.True(LeaderboardManager.ach1);
     }
 
+    [Fact]
+    public void LevelShowsItsTargetBeforeThePlayerCarExistsAndCompletesOnceItDoes()
+    {
+        LevelManager.levelNumber = 1;
+        Engine.Load(13);
+        GameObject player = GameObject.Find("Player");
+        player.SetActive(false);
+        Run("wait 0.3");
+        Assert.Equal("TARGET : Run for 5.00 KMs", Find<LevelManager>("LevelManager").targetLabel.text);
+        Assert.DoesNotContain(Engine.log, line => line.Contains("NullReferenceException"));
+        player.SetActive(true);
+        Run("drive 5 0 0 0", "wait 0.1");
+        Assert.True(General.levelComplete);
+    }
+
     [Theory]
     [InlineData(2, "drive 9.9 0 0 0", "drive 10 0 0 0", "DISTANCELV3", 2)]
     [InlineData(11, "drive 0 99 0 0", "drive 0 100 0 0", "SPEEDLV2", 31)]
