@@ -75,13 +75,13 @@ void Start()
 		neons[i] = neon.transform.GetChild(i).gameObject;
 		}
 
-	tyresFL.OrderBy(go=>go.name).ToArray();
-	tyresFR.OrderBy(go=>go.name).ToArray();
-	tyresRL.OrderBy(go=>go.name).ToArray();
-	tyresRR.OrderBy(go=>go.name).ToArray();
-	spoilers.OrderBy(go=>go.name).ToArray();
-	hoods.OrderBy(go=>go.name).ToArray();
-	neons.OrderBy(go=>go.name).ToArray();
+	tyresFL = tyresFL.OrderBy(go=>go.name).ToArray();
+	tyresFR = tyresFR.OrderBy(go=>go.name).ToArray();
+	tyresRL = tyresRL.OrderBy(go=>go.name).ToArray();
+	tyresRR = tyresRR.OrderBy(go=>go.name).ToArray();
+	spoilers = spoilers.OrderBy(go=>go.name).ToArray();
+	hoods = hoods.OrderBy(go=>go.name).ToArray();
+	neons = neons.OrderBy(go=>go.name).ToArray();
 
 	_speedLevel = PlayerPrefs.GetInt("CAR"+carIndex+"SPEEDLEVEL");
 	_handlingLevel = PlayerPrefs.GetInt("CAR"+carIndex+"HANDLINGLEVEL");
