@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,7 +48,7 @@ public class GambitAdsInitialization : MonoBehaviour {
             StartAppWrapper.loadAd();
             // Vungle takes an array of placement IDs; only the single configured placement is
             // passed.
-            Vungle.init(vungleAppID, new Dictionary<string, bool>{ { vunglePlacementID , false } }.Keys.ToArray());
+            Vungle.init(vungleAppID, new string[] { vunglePlacementID });
             Vungle.loadAd(vunglePlacementID);
             once = true;
         }
