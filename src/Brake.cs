@@ -12,13 +12,13 @@ public class Brake : MonoBehaviour {
         // An unset key reads 0, so only an exact 1 turns the button on.
         if (PlayerPrefs.GetInt("AutoRace") == 1){
             GetComponent<Button>().interactable = true;
-            GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            GetComponent<Image>().color = Color.white;
             GetComponent<RCC_UIController>().enabled = true;
         }
         else{
             GetComponent<Button>().interactable = false;
             // Transparent, not deactivated, so Update keeps polling.
-            GetComponent<Image>().color = new Color(0, 0, 0, 0);
+            GetComponent<Image>().color = Color.clear;
             GetComponent<RCC_UIController>().enabled = false;
         }
     }

@@ -41,7 +41,7 @@ public class HR_Controller_Type : MonoBehaviour
             if (!SceneManager.GetSceneByName("Main Menu").isLoaded)
             {
                 Gas.interactable = false;
-                Gas.GetComponent<Image>().color = new Color(0.0f, 0.0f, 0.0f, 0.0f);
+                Gas.GetComponent<Image>().color = Color.clear;
                 // Gas is hidden with zero alpha and disabled but kept held, so the throttle stays
                 // on.
                 Gas.GetComponent<RCC_UIController>().pressing = true;
@@ -55,7 +55,7 @@ public class HR_Controller_Type : MonoBehaviour
             if (!SceneManager.GetSceneByName("Main Menu").isLoaded)
             {
                 Gas.interactable = true;
-                Gas.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+                Gas.GetComponent<Image>().color = Color.white;
                 Gas.GetComponent<RCC_UIController>().pressing = false;
             }
         }
@@ -67,7 +67,7 @@ public class HR_Controller_Type : MonoBehaviour
             if (!SceneManager.GetSceneByName("Main Menu").isLoaded)
             {
                 Gas.interactable = true;
-                Gas.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+                Gas.GetComponent<Image>().color = Color.white;
                 Gas.GetComponent<RCC_UIController>().pressing = false;
             }
         }
