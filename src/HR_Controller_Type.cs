@@ -6,13 +6,13 @@ public class HR_Controller_Type : MonoBehaviour
 {
     public controllerType _controllerType;
     public enum controllerType { keypad, accelerometer, buttons };
-    private Button sprite;
+    private Button button;
     private Color defCol;
     private Button Gas;
 
     private void Start()
     {
-        sprite = GetComponent<Button>();
+        button = GetComponent<Button>();
 
         // Gas is only looked up outside the Main Menu scene and stays null there, so every later
         // use of it repeats this scene check.
