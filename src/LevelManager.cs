@@ -65,7 +65,7 @@ void Update()
 		targetspeed = handler.speed;
 		// This value is compared directly with the KM figures in the targets, so distance is read
 		// as kilometres.
-		targetDistance = (handler.distance) ;
+		targetDistance = handler.distance;
 		targetpoints = handler.score;
 		}
 
